@@ -3,7 +3,6 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -42,7 +41,7 @@ namespace NorreNia
                 // In Wander the attack movement is reused to steer toward a random waypoint;
                 // attackAndFleeCheck may switch state first, but the waypoint logic still runs
                 // this frame.
-                case BaseAI.AIState.Wander:
+                case AIState.Wander:
                     {
                         attackAndFleeCheck(fElapsed, player);
 
@@ -59,7 +58,7 @@ namespace NorreNia
 
                         break;
                     }
-                case BaseAI.AIState.Attack:
+                case AIState.Attack:
                     {
                         attackAndFleeCheck(fElapsed, player);
 
@@ -70,7 +69,7 @@ namespace NorreNia
                         if ((bEnableGun && Vector2.Distance(vTargetPosition, vPosition) < 150.0f) ||
                             (!bEnableGun && (Vector2.Distance(vTargetPosition, vPosition) < 10.0f)))
                         {
-                            state = BaseAI.AIState.Flee;
+                            state = AIState.Flee;
                         }
 
                         break;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 
 namespace NorreNia
@@ -63,7 +62,7 @@ namespace NorreNia
             }
 
             // 20% alpha keeps the shapes faint behind play.
-            sRenderSprite.setColour(new Color(1, 1, 1, 0.2f));
+            sRenderSprite.setColour(Color.White * 0.2f);
         }
 
         public void render(SpriteBatch batch, Camera2D cam)

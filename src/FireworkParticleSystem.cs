@@ -43,7 +43,7 @@ namespace NorreNia
 
             // Constant downward pull, since screen Y grows downward, so sparks arc and fall.
             ExternalForce = new Vector2(0.0f, 20.0f);
-            spriteBlendMode = SpriteBlendMode.AlphaBlend;
+            spriteBlendMode = BlendState.AlphaBlend;
             LoadContent();
         }
 

@@ -3,7 +3,6 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -60,9 +59,6 @@ namespace NorreNia
             // against the screen width.
             graphics.PreferredBackBufferWidth = 1024;
             graphics.PreferredBackBufferHeight = 768;
-
-            // At this point spriteBatch is still null, because it is only created in LoadContent.
-            GameHelper.initialise(graphics, Content, spriteBatch);
         }
 
         protected override void Initialize()
@@ -82,6 +78,7 @@ namespace NorreNia
         {
             // Create a new SpriteBatch, which can be used to draw textures.
             spriteBatch = new SpriteBatch(GraphicsDevice);
+            GameHelper.initialise(graphics, Content, spriteBatch);
 
             //player spritesheet
 
@@ -230,7 +227,7 @@ namespace NorreNia
                     // While the menu is shown, the player is parked at 6000,6000, away from the
                     // ±1500 spawn area, so the AI has a target to move toward.
                     PlayerController.update((float)(gameTime.ElapsedGameTime.TotalSeconds));
-                    AIControler.update((float)(gameTime.ElapsedGameTime.TotalSeconds), PlayerController.getPlayer());
+                    AIControler.menuUpdate((float)(gameTime.ElapsedGameTime.TotalSeconds), PlayerController.getPlayer());
 
                     //if player hits play...set our game state to ingame, and go through the process of resetting player position, wave
                     if (currentState == GameState.InGame)
@@ -633,7 +630,7 @@ namespace NorreNia
                     //render the wave number for 2.5 seconds
                     if (waveDisplay.isElapsed() == false)
                     {
-                        spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
+                        spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
                         // The string is measured and half its width is taken off the screen
                         // centre, so the text appears centred horizontally at y = 180.
                         spriteBatch.DrawString(spriteFont, ("Wave : " + (iWave + 1) + " / 5"), new Vector2(GameHelper.ScreenWidth / 2f - spriteFont.MeasureString("Wave : " + (iWave + 1) + " / 5").X / 2, 180), Color.Red);
@@ -641,7 +638,7 @@ namespace NorreNia
                     }
 
                     //non additive for time left
-                    spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
+                    spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
                     // The seconds left are cut to an int, so 119.7 shows as 119. The value can go
                     // negative for the frame in which the wave times out.
                     spriteBatch.DrawString(spriteFont, ((int)(fTimeLimit-fElapsedTime)).ToString(), new Vector2(GameHelper.ScreenWidth-200f, 55f), Color.Black);

@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Storage;
 
 namespace NorreNia
 {
@@ -53,7 +52,7 @@ namespace NorreNia
       // Enemy markers are drawn after the map so they appear on top of it.
       AIControler.renderHud(batch,sEnemy,sMap);
 
-      batch.Begin(SpriteBlendMode.AlphaBlend);
+      batch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
       batch.DrawString(font, PlayerController.getTotalValue().ToString(), new Vector2(sEvolutionBG.getPosition().X + 50, 80), Color.Black);
       // Levels are stored from zero and shown from one.
       batch.DrawString(font, (PlayerController.getCurrentLevel() + 1).ToString(), new Vector2(sEvolutionBG.getPosition().X + 150, 94), Color.Black);

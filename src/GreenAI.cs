@@ -3,7 +3,6 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -35,7 +34,7 @@ namespace NorreNia
         {
             switch (state)
             {
-                case BaseAI.AIState.Wander:
+                case AIState.Wander:
                     {
                         attackAndFleeCheck(fElapsed, player);
 
@@ -51,7 +50,7 @@ namespace NorreNia
 
                         break;
                     }
-                case BaseAI.AIState.Attack:
+                case AIState.Attack:
                     {
                         attackAndFleeCheck(fElapsed, player);
 
@@ -61,7 +60,7 @@ namespace NorreNia
                         if ((bEnableGun && Vector2.Distance(vTargetPosition, vPosition) < 150.0f) ||
                             (!bEnableGun && (Vector2.Distance(vTargetPosition, vPosition) < 10.0f)))
                         {
-                            state = BaseAI.AIState.Flee;
+                            state = AIState.Flee;
                         }
 
                         break;

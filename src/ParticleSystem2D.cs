@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Storage;
 
 namespace NorreNia
 {
@@ -40,7 +39,7 @@ namespace NorreNia
 
 
         // what blend mode we will use
-        protected SpriteBlendMode spriteBlendMode;
+        protected BlendState spriteBlendMode;
 
         public const int AlphaBlendDrawOrder = 100;
         public const int AdditiveDrawOrder = 200;
@@ -206,7 +205,7 @@ namespace NorreNia
         {
             // tell sprite batch to begin, using the spriteBlendMode specified in
             // initializeConstants
-            GameHelper.SpriteBatch.Begin(spriteBlendMode);
+            GameHelper.SpriteBatch.Begin(SpriteSortMode.Deferred, spriteBlendMode);
 
             foreach (Particle2D p in particles)
             {
@@ -221,10 +220,8 @@ namespace NorreNia
                 float normalizedLifetime = 4.0f * relativeAge * (1 - relativeAge);
 
 
-                Color color = new Color(new Vector4((float)tintColour.R,
-                    (float)tintColour.G,
-                    (float)tintColour.B,
-                    normalizedLifetime));
+                // The tint is premultiplied by the fade, as AlphaBlend expects.
+                Color color = tintColour * normalizedLifetime;
 
                 //scale
                 float tScale = p.Scale * (0.75f + 0.25f * relativeAge);
