@@ -59,10 +59,13 @@ namespace NorreNia.KeyboardPad
             setAxis(joystick, (int)x + 1, toAxis(-stick.Y));
         }
 
+        /// <summary>
+        /// SDL spreads a trigger's 0..1 over the whole axis, so a trigger at rest is the axis minimum.
+        /// </summary>
         public void setTriggers(float left, float right)
         {
-            setAxis(joystick, (int)Axis.TriggerLeft, toAxis(left));
-            setAxis(joystick, (int)Axis.TriggerRight, toAxis(right));
+            setAxis(joystick, (int)Axis.TriggerLeft, toAxis(left * 2 - 1));
+            setAxis(joystick, (int)Axis.TriggerRight, toAxis(right * 2 - 1));
         }
 
         /// <summary>
@@ -79,7 +82,8 @@ namespace NorreNia.KeyboardPad
 
         static short toAxis(float v)
         {
-            return (short)(MathHelper.Clamp(v, -1, 1) * short.MaxValue);
+            v = MathHelper.Clamp(v, -1, 1);
+            return (short)(v < 0 ? v * 32768 : v * 32767);
         }
     }
 }
