@@ -85,7 +85,9 @@ namespace NorreNia.Tests
                     Monitor.Wait(steps, 200);
                 if (stepFault != null)
                     throw new Exception("step failed", stepFault);
-                Assert.True(steps.Count == 0, "the game loop stopped: " + loopFault);
+                int left = steps.Count;
+                steps.Clear();
+                Assert.True(left == 0, "the game did not run the steps: " + loopFault);
             }
         }
 
