@@ -1,6 +1,5 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using NorreNia.KeyboardPad;
 using Xunit;
 using static NorreNia.Tests.TestGame;
 
@@ -33,10 +32,10 @@ namespace NorreNia.Tests
 
         static void stick(float y)
         {
-            run(() => Pad.setLeftStick(new Vector2(0, y)));
-            run(idle(2));
-            run(() => Pad.setLeftStick(Vector2.Zero));
+            // The menu's input timer runs only in the menu: 0.25 s of game time.
             run(idle(20));
+            pad(() => Pad.setLeftStick(new Vector2(0, y)), () => Input.getLeftThumb(0).Y * y > 0.5f,
+                () => Pad.setLeftStick(Vector2.Zero), () => Input.getLeftThumb(0) == Vector2.Zero);
         }
 
         [Fact]
@@ -52,8 +51,7 @@ namespace NorreNia.Tests
             stick(-1);
             Assert.Equal(0, selected());
 
-            press(VirtualPad.Button.A);
-            run(() =>
+            pressA(() =>
             {
                 Assert.Equal(GameState.InGame, Game1.currentState);
                 Assert.Equal(0, field<int>(TheGame, "iWave"));
@@ -122,10 +120,8 @@ namespace NorreNia.Tests
         {
             backToMenu();
             run(() => setField(field<object>(TheGame, "gameMenu"), "iSelectedButton", 3));
-            run(() => Pad.setButtonDown(VirtualPad.Button.A, true));
-            run(idle(3));
-            run(() => Pad.setButtonDown(VirtualPad.Button.A, false));
-            Assert.True(loopEnded(10000));
+            pressA();
+            Assert.True(loopEnded(30000));
             Assert.Equal(GameState.Exit, Game1.currentState);
         }
     }

@@ -1,7 +1,6 @@
 using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using NorreNia.KeyboardPad;
 using Xunit;
 using static NorreNia.Tests.TestGame;
 
@@ -15,11 +14,9 @@ namespace NorreNia.Tests
         public void theLeftStickMovesThePlayerAtItsSpeedAndNotOutOfTheWorld()
         {
             startEmptyWave();
-            run(() => Pad.setLeftStick(new Vector2(1, 0)));
-            run(idle(10));
-            run(() =>
+            pad(() => Pad.setLeftStick(new Vector2(1, 0)), () => Input.getLeftThumb(0).X > 0.5f,
+                () => Pad.setLeftStick(Vector2.Zero), () => Input.getLeftThumb(0) == Vector2.Zero, () =>
             {
-                Pad.setLeftStick(Vector2.Zero);
                 Assert.True(PlayerController.getPosition().X > 0);
 
                 PlayerController.setPosition(Vector2.Zero);
@@ -44,11 +41,10 @@ namespace NorreNia.Tests
         public void shotsFollowTheStickAtTheFireRateAndDieFarAway()
         {
             startEmptyWave();
-            run(() => { BulletController.clear(); Pad.setRightStick(new Vector2(0, 1)); });
-            run(idle(3));
-            run(() =>
+            // Held until the fire-rate timer lets a shot go.
+            pad(() => { BulletController.clear(); Pad.setRightStick(new Vector2(0, 1)); }, () => BulletController.getPlayerBulletCount() > 0,
+                () => Pad.setRightStick(Vector2.Zero), () => Input.getRightThumb(0) == Vector2.Zero, () =>
             {
-                Pad.setRightStick(Vector2.Zero);
                 Assert.True(BulletController.getPlayerBulletCount() > 0);
 
                 BulletController.clear();

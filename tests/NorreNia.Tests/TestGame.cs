@@ -16,13 +16,14 @@ namespace NorreNia.Tests
     /// <summary>
     /// The one Game1 of the test run: its Run() loop on a thread of its own, with a component that
     /// runs each test's steps on the game's thread, one step a frame, after the game's own update.
+    /// A step that returns false runs again the next frame.
     /// </summary>
     public static class TestGame
     {
         static Game1 game;
         static Thread thread;
         static Exception loopFault;
-        static readonly Queue<Action> steps = new Queue<Action>();
+        static readonly Queue<Func<bool>> steps = new Queue<Func<bool>>();
         static Exception stepFault;
         public static VirtualPad Pad;
 
@@ -31,13 +32,13 @@ namespace NorreNia.Tests
             public Stepper(Game g) : base(g) { }
             public override void Update(GameTime gameTime)
             {
-                Action step;
+                Func<bool> step;
                 lock (steps)
                 {
                     if (steps.Count == 0) return;
                     step = steps.Peek();
                 }
-                try { step(); }
+                try { if (!step()) return; }
                 catch (Exception e) { stepFault = e; }
                 lock (steps)
                 {
@@ -71,15 +72,26 @@ namespace NorreNia.Tests
         }
 
         /// <summary>
-        /// Runs the steps on the game's thread, one a frame, and waits for the last.
+        /// Runs the steps on the game's thread, one a frame, and waits for the last. The game
+        /// runs on between two calls, so steps that must follow each other go in one call.
         /// </summary>
         public static void run(params Action[] frames)
+        {
+            wait(frames.Select(once).ToArray());
+        }
+
+        static Func<bool> once(Action step)
+        {
+            return () => { step(); return true; };
+        }
+
+        static void wait(params Func<bool>[] frames)
         {
             _ = TheGame;
             lock (steps)
             {
                 stepFault = null;
-                foreach (Action f in frames) steps.Enqueue(f);
+                foreach (Func<bool> f in frames) steps.Enqueue(f);
                 DateTime end = DateTime.Now.AddSeconds(30 + frames.Length);
                 while (steps.Count > 0 && thread.IsAlive && DateTime.Now < end)
                     Monitor.Wait(steps, 200);
@@ -87,7 +99,7 @@ namespace NorreNia.Tests
                     throw new Exception("step failed", stepFault);
                 int left = steps.Count;
                 steps.Clear();
-                Assert.True(left == 0, "the game did not run the steps: " + loopFault);
+                Assert.True(left == 0, "the game did not run the steps, or a check never held: " + loopFault);
             }
         }
 
@@ -97,14 +109,23 @@ namespace NorreNia.Tests
         }
 
         /// <summary>
-        /// Holds the button for a few frames and lets go: Input's "pressed" fires on the release.
+        /// Pushes, checks once a frame until the game's own Input has read the push, releases,
+        /// checks likewise for the release, then runs the steps after: SDL takes a pad change only
+        /// when the loop pumps its events, once a tick, and a tick that falls behind runs several
+        /// updates.
         /// </summary>
-        public static void press(VirtualPad.Button button)
+        public static void pad(Action push, Func<bool> read, Action release, Func<bool> released, params Action[] then)
         {
-            run(() => Pad.setButtonDown(button, true));
-            run(idle(3));
-            run(() => Pad.setButtonDown(button, false));
-            run(idle(3));
+            wait(new[] { once(push), read, once(release), released }.Concat(then.Select(once)).ToArray());
+        }
+
+        /// <summary>
+        /// Holds A until the game reads it and lets go: Input's "pressed" fires on the release.
+        /// </summary>
+        public static void pressA(params Action[] then)
+        {
+            pad(() => Pad.setButtonDown(VirtualPad.Button.A, true), () => Input.isADown(0),
+                () => Pad.setButtonDown(VirtualPad.Button.A, false), () => !Input.isADown(0), then);
         }
 
         /// <summary>
@@ -113,8 +134,7 @@ namespace NorreNia.Tests
         public static void backToMenu()
         {
             run(() => { Pad.reset(); Game1.currentState = GameState.GameOver; });
-            press(VirtualPad.Button.A);
-            run(() => Assert.Equal(GameState.Menu, Game1.currentState));
+            pressA(() => Assert.Equal(GameState.Menu, Game1.currentState));
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using NorreNia.KeyboardPad;
 using Xunit;
 using static NorreNia.Tests.TestGame;
 
@@ -10,8 +9,7 @@ namespace NorreNia.Tests
         public void reachingTheTargetInTimeLoadsTheNextWaveUntilTheFifthIsWon()
         {
             startEmptyWave();
-            run(() => PlayerController.setValue(65));
-            run(() =>
+            run(() => PlayerController.setValue(65), () =>
             {
                 Assert.Equal(GameState.InGame, Game1.currentState);
                 Assert.Equal(1, field<int>(TheGame, "iWave"));
@@ -40,8 +38,7 @@ namespace NorreNia.Tests
                 Assert.Equal(GameState.GameOver, Game1.currentState);
                 Assert.False(Game1.bWin);
             });
-            press(VirtualPad.Button.A);
-            run(() => Assert.Equal(GameState.Menu, Game1.currentState));
+            pressA(() => Assert.Equal(GameState.Menu, Game1.currentState));
         }
     }
 }
