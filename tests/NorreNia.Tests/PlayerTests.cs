@@ -1,6 +1,4 @@
-using System.Linq;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
 using Xunit;
 using static NorreNia.Tests.TestGame;
 
