@@ -52,7 +52,7 @@ namespace NorreNia
 
       // A target within 40 units counts as reached and a new one is drawn.
       if (Vector2.Distance(vTargetPosition, vPosition) < 40)
-        vTargetPosition = Rand.NextVector2(Rand.Next((int)vPosition.X - 600, (int)vPosition.X + 600), Rand.Next((int)vPosition.X - 600, (int)vPosition.X + 600));
+        vTargetPosition = new Vector2(Rand.Next((int)vPosition.X - 600, (int)vPosition.X + 600), Rand.Next((int)vPosition.Y - 600, (int)vPosition.Y + 600));
     }
 
     public void setList(ref List<BlueAI> blueAI, ref List<RedAI> redAI, ref List<BlackAI> blackAI, ref List<YellowAI> yellowAI, ref List<GreenAI> greenAI)
@@ -80,7 +80,7 @@ namespace NorreNia
         attack(fElapsed);
         if (Vector2.Distance(vTargetPosition, vPosition) < 1800)
         {
-          vTargetPosition = Rand.NextVector2(Rand.Next((int)vPosition.X - 600, (int)vPosition.X + 600), Rand.Next((int)vPosition.X - 600, (int)vPosition.X + 600));
+          vTargetPosition = new Vector2(Rand.Next((int)vPosition.X - 600, (int)vPosition.X + 600), Rand.Next((int)vPosition.Y - 600, (int)vPosition.Y + 600));
           state = AIState.Wander;
         }
       }
@@ -366,12 +366,15 @@ namespace NorreNia
 
     /// <summary>
     /// Despite its name, myValue holds the other enemy's size. The larger side wins: at 30 versus
-    /// 10 the winner goes to 40 and the loser to -20. With equal sizes the other enemy wins.
+    /// 10 the winner goes to 40 and the loser to -20. With equal sizes the other enemy wins. A side
+    /// already beaten to 0 or below this frame takes no part.
     /// </summary>
     private void setSize(AITarget target, int targetID)
     {
       int myValue;
       int theirValue = myValue = getSize(target, targetID);
+      if (iSize <= 0 || theirValue <= 0)
+        return;
       if (myValue < iSize)
       {
         setSize(target, targetID, -iSize);

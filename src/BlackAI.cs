@@ -33,7 +33,7 @@ namespace NorreNia
         case AIState.Wander:
           attackAndFleeCheck(fElapsed, player);
           if (Vector2.Distance(vTargetPosition, vPosition) < 40)
-            vTargetPosition = Rand.NextVector2(Rand.Next((int)vPosition.X - 600, (int)vPosition.X + 600), Rand.Next((int)vPosition.X - 600, (int)vPosition.X + 600));
+            vTargetPosition = new Vector2(Rand.Next((int)vPosition.X - 600, (int)vPosition.X + 600), Rand.Next((int)vPosition.Y - 600, (int)vPosition.Y + 600));
           
           attack(fElapsed);
           break;
@@ -69,10 +69,10 @@ namespace NorreNia
       }
 
       // Checks run in a fixed order and the first match wins: the player by orb share, then black,
-      // blue, red, yellow, green, then the player nearby.
+      // blue, red, yellow, green, then the player nearby. It skips itself among the blacks.
       for (int i = 0; i < lBlackAI.Count; i++)
       {
-        if (Vector2.Distance(calculateTargetPosition(AITarget.Black, i), vPosition) < GameHelper.ScreenHeight / 2.0f)
+        if (lBlackAI[i] != this && Vector2.Distance(calculateTargetPosition(AITarget.Black, i), vPosition) < GameHelper.ScreenHeight / 2.0f)
         {
           // Takes targets under a quarter of its own size, such as under 10 at size 40, or any
           // target once the player's value passes the third level threshold.

@@ -50,8 +50,8 @@ namespace NorreNia
                         // -100..1100.
                         if (Vector2.Distance(vTargetPosition, vPosition) < 40)
                         {
-                            vTargetPosition = Rand.NextVector2(Rand.Next((int)vPosition.X - 600, (int)vPosition.X + 600),
-                                                               Rand.Next((int)vPosition.Y - 600, (int)vPosition.Y + 600));
+                            vTargetPosition = new Vector2(Rand.Next((int)vPosition.X - 600, (int)vPosition.X + 600),
+                                                          Rand.Next((int)vPosition.Y - 600, (int)vPosition.Y + 600));
                         }
 
                         attack(fElapsed);

@@ -8,8 +8,8 @@ namespace NorreNia
         //private member variables
         private Vector2 vPosition;
         /// <summary>
-        /// A zoom of 1 means no scaling. Game1 sets zoom to 1 minus 0.1 per player level, and
-        /// nothing here limits the range.
+        /// A zoom of 1 means no scaling. Game1 sets zoom to 1 minus 0.1 per player level plus the
+        /// D-pad's adjustment, and nothing here limits the range.
         /// </summary>
         private float fZoom = 1.0f;
 

@@ -158,8 +158,8 @@ namespace NorreNia
                     // Flips are not taken into account here.
                     float A = dataA[(x - rectangleA.Left) + (y - rectangleA.Top) * rectangleA.Width];
                     float B = dataB[(x - rectangleB.Left) + (y - rectangleB.Top) * rectangleB.Width];
-                    // Hits where both alphas are at or below the threshold.
-                    if (A <= alpha && B <= alpha)
+                    // Hits where both alphas are above the threshold.
+                    if (A > alpha && B > alpha)
                         return true;
                 }
             }
@@ -180,12 +180,12 @@ namespace NorreNia
                 return false;
             }
             float[] alpha = destination.getAlphaData();
-            // Converts the point to unscaled texture space relative to the sprite's pivot before
-            // indexing its alpha data.
-            Vector2 v2 = point - destination.getPosition() - destination.getPivot();
+            // Converts the point to unscaled texture space, from the corner the pivot is measured
+            // from, before indexing its alpha data.
+            Vector2 v2 = point - destination.getPosition() + destination.getPivot();
             v2 /= destination.getScale();
-            // The fractional parts are truncated only after the row and column are combined.
-            int index = (int)(v2.X + v2.Y * destination.getSource().Width);
+            // The column and row are each cut to whole pixels before they are combined.
+            int index = (int)v2.X + (int)v2.Y * destination.getSource().Width;
             if (alpha[index] > 0.0f)
             {
                 return true;
@@ -207,10 +207,10 @@ namespace NorreNia
             }
 
             float[] dest = destination.getAlphaData();
-            Vector2 v2 = point - destination.getPosition() - destination.getPivot();
+            Vector2 v2 = point - destination.getPosition() + destination.getPivot();
             v2 /= destination.getScale();
-            int index = (int)(v2.X + v2.Y * destination.getSource().Width);
-            // Strictly greater than the threshold, unlike the sprite overload.
+            int index = (int)v2.X + (int)v2.Y * destination.getSource().Width;
+            // Strictly greater than the threshold, as in the sprite overload.
             if (dest[index] > alpha)
             {
                 return true;

@@ -27,6 +27,8 @@ namespace NorreNia
         //local variables
         private GameHUD playerHud = new GameHUD();
         private Camera2D cam = new Camera2D();
+        //zoom the d-pad has added on top of the level-based zoom
+        private float fZoomAdjust;
         private GameMenu gameMenu = new GameMenu();
         private Environment gameEnv = new Environment();
         
@@ -280,9 +282,9 @@ namespace NorreNia
 
                     //update our camera position to reflect the player
                     cam.setPosition(PlayerController.getPosition());
-                    // The zoom shrinks by 0.1 for each player level, so level 3 gives 0.7. This
-                    // runs every frame and overwrites any D-pad change left from the last frame.
-                    cam.setZoom(1.0f-(PlayerController.getCurrentLevel() * 0.1f));
+                    // The zoom shrinks by 0.1 for each player level, so level 3 gives 0.7, and the
+                    // D-pad's adjustment is kept on top of it.
+                    cam.setZoom(1.0f-(PlayerController.getCurrentLevel() * 0.1f) + fZoomAdjust);
 
                     //update the tree and enemies
                     TreeController.update((float)(gameTime.ElapsedGameTime.TotalSeconds));
@@ -294,13 +296,12 @@ namespace NorreNia
                     //if the dpad down or up is depressed,adjust zoom
                     if (Input.isDPadUpDown(0) == true)
                     {
-                        // The D-pad adjustment of 0.05 per second is applied after the level-based
-                        // zoom in the same frame, so it only nudges the zoom within that frame.
-                        cam.setZoom(cam.getZoom() + (-0.05f * (float)gameTime.ElapsedGameTime.TotalSeconds));
+                        // The D-pad adjusts the zoom by 0.05 per second, shown from the next frame.
+                        fZoomAdjust += -0.05f * (float)gameTime.ElapsedGameTime.TotalSeconds;
                     }
                     if (Input.isDPadDownDown(0) == true)
                     {
-                        cam.setZoom(cam.getZoom() + (0.05f * (float)gameTime.ElapsedGameTime.TotalSeconds));
+                        fZoomAdjust += 0.05f * (float)gameTime.ElapsedGameTime.TotalSeconds;
                     }
 
                     //if we have met our target we move on to the next wave, but we must stay active otherwise we have lost obviously

@@ -120,8 +120,8 @@ namespace NorreNia
         {
             float orb_progress = getLevelProgress();
 
-            // This adds to the current size every frame, so size keeps increasing while progress
-            // stays above zero.
+            // getSize is the texture's own size, so each frame the orb is set to that plus
+            // progress times 50; it does not add up from frame to frame.
             sOrbBG.setSize(new Vector2(sOrbBG.getSize().X + (orb_progress * 50.0f),
                                         sOrbBG.getSize().Y + (orb_progress * 50.0f)));
 

@@ -254,8 +254,8 @@ namespace NorreNia
                 }
             }
             float fProgress = getLevelProgress();
-            // Grows from the sprite's current size every frame, so size keeps rising while
-            // progress is above zero until setScale resets it on a level change.
+            // getSize is the texture's own size, so each frame the player is set to that plus
+            // progress times 50; it does not add up from frame to frame.
             sPlayerBG.setSize(new Vector2(sPlayerBG.getSize().X + fProgress * 50, sPlayerBG.getSize().Y + fProgress * 50));
             if (sTailList.Count > 0)
             {

@@ -22,9 +22,7 @@ namespace NorreNia
 
         public static float NextFloat()
         {
-            // Scales by a random int, so the result ranges from 0 up to about int.MaxValue rather
-            // than to 1.
-            return (float)rand.NextDouble() * rand.Next();
+            return (float)rand.NextDouble();
         }
 
         public static int Next(int minValue, int maxValue)

@@ -30,7 +30,7 @@ namespace NorreNia {
                     // When a wander point is within 40 units, a new one is chosen up to 600 units
                     // away on each axis.
                     if (Vector2.Distance(vTargetPosition, vPosition) < 40) {
-                        vTargetPosition = Rand.NextVector2(Rand.Next((int)vPosition.X - 600, (int)vPosition.X + 600), Rand.Next((int)vPosition.Y - 600, (int)vPosition.Y + 600));
+                        vTargetPosition = new Vector2(Rand.Next((int)vPosition.X - 600, (int)vPosition.X + 600), Rand.Next((int)vPosition.Y - 600, (int)vPosition.Y + 600));
                     }
                     attack(fElapsed);
                     break;

@@ -126,6 +126,67 @@ namespace NorreNia.Tests
                 p.split();
                 green.attackAndFleeCheck(0, p);
                 Assert.Equal(AITarget.Player, green.getTarget());
+
+                // A lone black, with the player's value past the third level, has no one to hunt,
+                // itself included.
+                AIControler.clear();
+                p.setPosition(new Vector2(-2400, -2400));
+                p.setValue(30);
+                AIControler.addAI(AIType.Black, new Vector2(1000, 1000), 40);
+                BlackAI black = enemies<BlackAI>()[0];
+                black.attackAndFleeCheck(0, p);
+                Assert.Equal(AIState.Wander, field<AIState>(black, "state"));
+                AIControler.clear();
+            });
+        }
+
+        static void assertWaypointNear(BaseAI ai)
+        {
+            Vector2 off = field<Vector2>(ai, "vTargetPosition") - ai.getPosition();
+            Assert.InRange(off.X, -601, 601);
+            Assert.InRange(off.Y, -601, 601);
+        }
+
+        [Fact]
+        public void enemiesWanderToWaypointsWithin600PerAxisAndComeBackFromTheEdge()
+        {
+            run(() =>
+            {
+                PlayerController.setPosition(new Vector2(-2400, 2400));
+                foreach (AIType type in new[] { AIType.Blue, AIType.Red, AIType.Black, AIType.Yellow, AIType.Green })
+                {
+                    AIControler.clear();
+                    AIControler.addAI(type, new Vector2(2000, -2000), 10);
+                    BaseAI ai = (BaseAI)field<System.Collections.IList>(typeof(AIControler), "l" + type + "AI")[0];
+                    setField(ai, "vTargetPosition", ai.getPosition());
+                    AIControler.update(0.001f, player);
+                    assertWaypointNear(ai);
+                }
+
+                // Back within 1800 of the centre, Return draws a waypoint and wanders again.
+                AIControler.clear();
+                AIControler.addAI(AIType.Red, new Vector2(1200, -1200), 10);
+                RedAI red = enemies<RedAI>()[0];
+                setField(red, "state", AIState.Return);
+                AIControler.update(0.001f, player);
+                Assert.Equal(AIState.Wander, field<AIState>(red, "state"));
+                assertWaypointNear(red);
+                AIControler.clear();
+            });
+        }
+
+        [Fact]
+        public void touchingEnemiesGiveTheSmallerOnesSizeToTheBiggerOnce()
+        {
+            run(() =>
+            {
+                AIControler.clear();
+                PlayerController.setPosition(new Vector2(-2400, -2400));
+                AIControler.addAI(AIType.Blue, new Vector2(1000, 1000), 30);
+                AIControler.addAI(AIType.Red, new Vector2(1000, 1000), 10);
+                AIControler.update(0.001f, player);
+                Assert.Empty(enemies<RedAI>());
+                Assert.Equal(40, enemies<BlueAI>()[0].getSize());
                 AIControler.clear();
             });
         }

@@ -56,6 +56,22 @@ namespace NorreNia.Tests
                 Assert.False(Collision2D.PerPixelSprite(a, b));
                 b.setPosition(new Vector2(1, 1));
                 Assert.True(Collision2D.PerPixelSprite(a, b));
+
+                // With a threshold only alpha above it counts, so a clear sprite touches nothing.
+                Texture2D none = new Texture2D(TheGame.GraphicsDevice, 4, 4);
+                none.SetData(new Color[16]);
+                Sprite clear = new Sprite();
+                clear.initialise(none, true);
+                Assert.True(Collision2D.PerPixelSprite(a, b, 128));
+                Assert.False(Collision2D.PerPixelSprite(a, clear, 128));
+
+                // A point reads the pixel it falls in, also in a centred sprite.
+                Assert.True(Collision2D.PerPixelPoint(new Vector2(1.5f, 0.5f), a));
+                Assert.True(Collision2D.PerPixelPoint(new Vector2(1.5f, 0.5f), a, 128));
+                a.setAlignment(SpriteAlignment.Center);
+                a.setPosition(new Vector2(2, 2));
+                Assert.True(Collision2D.PerPixelPoint(new Vector2(1.5f, 0.5f), a));
+                Assert.False(Collision2D.PerPixelPoint(new Vector2(2.5f, 0.5f), a, 128));
             });
         }
 
